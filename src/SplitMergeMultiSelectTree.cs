@@ -807,6 +807,33 @@ namespace SplitMergeRulesUI
         }
 
 
+        /// <summary> Raised after each change of the selection.</summary>
+        internal event TreeViewEventHandler AfterSelect;
+
+
+        /// <summary>Hands each selection change on to the dialog.</summary>
+        private void NodesListBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            AfterSelect?.Invoke(this, null);
+        }
+
+
+        /// <summary>Draws a node's icon and name, highlighted when the node is selected.</summary>
+        private void NodesListBox_DrawItem(object sender, DrawItemEventArgs e)
+        {
+            // An empty list still draws its focus at index -1.
+            if (e.Index < 0)
+            { return; }
+
+            SplitMergeTreeNode item = (SplitMergeTreeNode)NodesListBox.Items[e.Index];
+            e.DrawBackground();
+            Image icon = item.IconBox.Image;
+            e.Graphics.DrawImage(icon, new Rectangle(e.Bounds.Left + item.IconBox.Left, e.Bounds.Top + (e.Bounds.Height - icon.Height) / 2, icon.Width, icon.Height));
+            TextRenderer.DrawText(e.Graphics, item.NameLabel.Text, e.Font, new Point(e.Bounds.Left + item.NameLabel.Left, e.Bounds.Top), e.ForeColor);
+            e.DrawFocusRectangle();
+        }
+
+
         /// <summary>Handles dynamic sizing tasks.  Invoked by windowing core as required.</summary>
         private void NodesListBox_MeasureItem(object sender, MeasureItemEventArgs e)
         {

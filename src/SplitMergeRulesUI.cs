@@ -50,6 +50,21 @@ namespace SplitMergeRulesUI
         }
 
         /// <summary>
+        /// Opens the host's expression builder on the text, modal to the dialog, and puts the
+        /// edited expression back; a cancelled builder leaves the text as it was.
+        /// </summary>
+        private void expressionButton_Click(object sender, EventArgs e)
+        {
+            using (ExpressionBuilderDialog builder = new ExpressionBuilderDialog(GetText()))
+            {
+                if (builder.ShowDialog(FindForm()) == DialogResult.OK)
+                {
+                    SetText(builder.Expression);
+                }
+            }
+        }
+
+        /// <summary>
         /// Cleans up any resources being used.
         /// </summary>
         protected override void Dispose(bool disposing)
