@@ -1300,13 +1300,21 @@ namespace SplitMergeRulesUI
 		}
 
 		/// <summary>
-		/// Shows the rule in the box: its item where the box lists it, else as plain text, as for
-		/// the varies text.
+		/// Shows the rule's local choice, else its global one, in the box: its item where the box
+		/// lists it, else as plain text, as for the varies text. The rule shown sets the rule's
+		/// flags: Calculation uses an expression and is a calculation, the given expression rule
+		/// only uses one. The box is enabled when the selection can take rules.
 		/// </summary>
-		private static void ShowRule(ComboBox ruleBox, string rule)
+		private void ShowRule(ComboBox ruleBox, SplitMergeRulesUINodeRule rule, string expressionRule)
 		{
-			ruleBox.SelectedIndex = ruleBox.Items.IndexOf(rule);
-			ruleBox.Text = rule;
+			string shown = rule.LocalString ?? rule.GlobalString;
+			string calculation = RuleText("Calculation");
+			ruleBox.SelectedIndex = ruleBox.Items.IndexOf(shown);
+			ruleBox.Text = shown;
+			rule.UsesExpression = (shown == calculation || shown == expressionRule) ? 1 : 0;
+			rule.IsCalculation = shown == calculation ? 1 : 0;
+			ruleBox.Enabled = this.SelectionTakesRules();
+			GC.KeepAlive(this);
 		}
 
 		/// <summary>
@@ -1337,7 +1345,6 @@ namespace SplitMergeRulesUI
 		/// </summary>
 		protected void FillInSplitRuleComboBox(SplitMergeRulesUINodeTag tag)
 		{
-			string calculation = RuleText("Calculation");
 			string ratio = RuleText("GeometryRatio");
 			bool curves = (this.geometryTypes & MgFeatureGeometricType.Curve) != 0;
 			bool surfaces = (this.geometryTypes & MgFeatureGeometricType.Surface) != 0;
@@ -1348,23 +1355,21 @@ namespace SplitMergeRulesUI
 			this.splitRuleComboBox.Items.Add(RuleText("Duplicate"));
 			if (IsNumericType(tag.PropertyType) && (curves || surfaces))
 				this.splitRuleComboBox.Items.Add(ratio);
-			this.splitRuleComboBox.Items.Add(calculation);
+			this.splitRuleComboBox.Items.Add(RuleText("Calculation"));
 
-			string rule = tag.SplitRule.LocalString ?? tag.SplitRule.GlobalString;
-			ShowRule(this.splitRuleComboBox, rule);
-			tag.SplitRule.UsesExpression = (rule == calculation || rule == ratio) ? 1 : 0;
-			tag.SplitRule.IsCalculation = rule == calculation ? 1 : 0;
-			this.splitRuleComboBox.Enabled = this.SelectionTakesRules();
+			this.ShowRule(this.splitRuleComboBox, tag.SplitRule, ratio);
+			bool isCalculation = tag.SplitRule.IsCalculation == 1;
+			bool isRatio = tag.SplitRule.UsesExpression == 1 && !isCalculation;
 
-			this.splitExpressionCtl.Enabled = this.splitExpressionCtl.Visible = rule == calculation;
-			this.splitExpressionComboBox.Enabled = this.splitExpressionComboBox.Visible = rule == ratio;
+			this.splitExpressionCtl.Enabled = this.splitExpressionCtl.Visible = isCalculation;
+			this.splitExpressionComboBox.Enabled = this.splitExpressionComboBox.Visible = isRatio;
 			this.splitExpressionLabel.Visible = tag.SplitRule.UsesExpression == 1;
-			if (rule == calculation)
+			if (isCalculation)
 			{
 				this.splitExpressionLabel.Text = UIRes.ResourceMgr.Instance.GetString("LabelText.Expression");
 				this.splitExpressionCtl.SetText(tag.SplitRule.Expression);
 			}
-			else if (rule == ratio)
+			else if (isRatio)
 			{
 				this.splitExpressionLabel.Text = UIRes.ResourceMgr.Instance.GetString("Dialog.SplitExpressionLabel");
 				this.splitExpressionComboBox.Items.Clear();
@@ -1386,7 +1391,6 @@ namespace SplitMergeRulesUI
 		/// </summary>
 		protected void FillInMergeRuleComboBox(SplitMergeRulesUINodeTag tag)
 		{
-			string calculation = RuleText("Calculation");
 			string concatenate = RuleText("Concatenate");
 
 			this.processing = true;
@@ -1396,13 +1400,8 @@ namespace SplitMergeRulesUI
 				this.mergeRuleComboBox.Items.AddRange(new object[] { RuleText("Sum"), RuleText("Average"), RuleText("Minimum"), RuleText("Maximum") });
 			if (tag.PropertyType == 9)
 				this.mergeRuleComboBox.Items.Add(concatenate);
-			this.mergeRuleComboBox.Items.Add(calculation);
-
-			string rule = tag.MergeRule.LocalString ?? tag.MergeRule.GlobalString;
-			ShowRule(this.mergeRuleComboBox, rule);
-			tag.MergeRule.UsesExpression = (rule == calculation || rule == concatenate) ? 1 : 0;
-			tag.MergeRule.IsCalculation = rule == calculation ? 1 : 0;
-			this.mergeRuleComboBox.Enabled = this.SelectionTakesRules();
+			this.mergeRuleComboBox.Items.Add(RuleText("Calculation"));
+			this.ShowRule(this.mergeRuleComboBox, tag.MergeRule, concatenate);
 			this.processing = false;
 
 			this.FillInMergeExpressionBox(tag);
