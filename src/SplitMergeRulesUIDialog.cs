@@ -225,9 +225,9 @@ namespace SplitMergeRulesUI
 			this.featurePropertyTree.ClearChildren();
 			this.initializeRulesUI();
 			this.geometryTypes = 0;
-			this.defaultSplitString = UIRes.ResourceMgr.Instance.GetString("RuleType.Duplicate");
-			this.defaultNumericMergeString = UIRes.ResourceMgr.Instance.GetString("RuleType.Sum");
-			this.defaultOtherMergeString = UIRes.ResourceMgr.Instance.GetString("RuleType.DefaultValue");
+			this.defaultSplitString = RuleText("Duplicate");
+			this.defaultNumericMergeString = RuleText("Sum");
+			this.defaultOtherMergeString = RuleText("DefaultValue");
 			GC.KeepAlive(this);
 		}
 
