@@ -976,8 +976,10 @@ namespace SplitMergeRulesUI
 				_tag.SplitRule.GlobalString = null;
 				_tag.SplitRule.LocalString = splitRuleComboBox.Text;
 				// Refilling from _tag brings the dependent expression controls in line with the
-				// newly chosen rule.
+				// newly chosen rule; a chosen Geometry ratio takes the measure the box shows.
 				FillInSplitRuleComboBox(_tag);
+				if (this.splitExpressionComboBox.Enabled)
+					this.splitExpressionComboBox_SelectedIndexChanged(sender, e);
 			}
 		}
 
@@ -1022,11 +1024,16 @@ namespace SplitMergeRulesUI
 		}
 
 		/// <summary>
-		/// Unlike the other handlers, this one does not check the processing flag, so filling the
-		/// combo box in code also writes its text into the selected tags.
+		/// Like the other handlers, this one does nothing while the processing flag is raised, so
+		/// filling the combo box in code writes nothing into the selected tags.
 		/// </summary>
 		private void splitExpressionComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (this.processing)
+			{
+				GC.KeepAlive(this);
+				return;
+			}
 			if (splitExpressionComboBox.Text == UIRes.ResourceMgr.Instance.GetString("RuleType.Varies"))
 			{
 				GC.KeepAlive(this);

@@ -180,6 +180,14 @@ namespace SplitMergeRulesUI.Tests
                 {
                     driver.Pick("splitRuleComboBox", "Geometry ratio");
                     Assert.Equal(measures.Split('|'), driver.Items("splitExpressionComboBox"));
+
+                    // Selecting properties with other measures changes neither of them.
+                    driver.Select("Area");
+                    driver.Pick("splitRuleComboBox", "Geometry ratio");
+                    driver.Pick("splitExpressionComboBox", "Area2D(Geometry)");
+                    driver.Select("Area", "Floors");
+                    Assert.Equal("Area2D(Geometry)", driver.Tag("Area").SplitRule.Expression);
+                    Assert.Equal("Length2D(Geometry)", driver.Tag("Floors").SplitRule.Expression);
                 }
             }
         }
