@@ -292,14 +292,14 @@ namespace SplitMergeRulesUI
         {
             Graphics graphics = e.Graphics;
             PointF location = NameLabel.Location;
-            // The font's em size is set to the inherited font's line height in pixels, so the
-            // drawn name is sized from Font.Height and not from Font.Size.
-            using (Font font = new Font(this.Font.FontFamily, (float)this.Font.Height))
+            // The name is drawn in the inherited font's family at its own size and unit.
+            using (Font font = new Font(this.Font.FontFamily, this.Font.Size, this.Font.Unit))
             {
                 graphics.DrawString(NameLabel.Text, font, Brushes.Black, location);
             }
-            // IconBox.Image stays null until SetImageIndex has been called.
-            graphics.DrawImage(IconBox.Image, IconBox.Bounds);
+            // IconBox.Image stays null until SetImageIndex has been called, and no icon is drawn.
+            if (IconBox.Image != null)
+                graphics.DrawImage(IconBox.Image, IconBox.Bounds);
         }
     }
 

@@ -28,6 +28,12 @@ namespace SplitMergeRulesUI.Tests
                 Assert.Equal("Sum", driver.Tag("Area").MergeRule.GlobalString);
                 Assert.Equal("Default value", driver.Tag("Owner").MergeRule.GlobalString);
             }
+            // A node painted before its icon is set draws its name alone.
+            using (SplitMergeTreeNode node = new SplitMergeTreeNode("Area"))
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(node.Width, node.Height))
+            {
+                node.DrawToBitmap(bitmap, node.ClientRectangle);
+            }
         }
 
         [Fact]
