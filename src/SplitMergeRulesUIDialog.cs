@@ -145,13 +145,9 @@ namespace SplitMergeRulesUI
 			this.Text = UIRes.ResourceMgr.Instance.GetString("Dialog.Title");
 
 			linkLabelLearnAbout.Text = UIRes.ResourceMgr.Instance.GetString("Dialog.LearnMoreLabel");
-			int treeWidth;
-			int offset;
 			// The tree sits inside the left panel with equal margins on both sides, so twice its
 			// Left is taken off the splitter distance. Example: 158 minus 2 times 4 gives 150.
-			offset = featurePropertyTree.Left * 2;
-			treeWidth = rulesContainer.SplitterDistance - offset;
-			featurePropertyTree.Width = treeWidth;
+			featurePropertyTree.Width = rulesContainer.SplitterDistance - featurePropertyTree.Left * 2;
 
 			learnMoreButton.Image = imageList.Images[5];
 			linkLabelLearnAbout.Visible = false;
@@ -363,10 +359,7 @@ namespace SplitMergeRulesUI
 						example.Append(UIRes.ResourceMgr.Instance.GetString("Example.Start"));
 						example.Append(mergeExpressionTextBox.Text);
 						example.Append(UIRes.ResourceMgr.Instance.GetString("Example.End"));
-						string method;
-						method = example.ToString();
-
-						concatenateExampleLabel.Text = method;
+						concatenateExampleLabel.Text = example.ToString();
 					}
 
 					processing = false;
@@ -957,7 +950,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
@@ -1002,7 +995,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
@@ -1048,7 +1041,7 @@ namespace SplitMergeRulesUI
 			{
 
 				node = (SplitMergeTreeNode)items[i];
-				if ((object)node == null)
+				if (node == null)
 					continue;
 
 				SplitMergeRulesUINodeTag ltag;
@@ -1086,7 +1079,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
@@ -1236,11 +1229,7 @@ namespace SplitMergeRulesUI
 				// tree and the learn-more row below it.
 				featurePropertyTree.Height = rulesContainer.Height - (int)(dpiScaler * 66);
 				
-				int treeWidth;
-				int offset;
-				offset = featurePropertyTree.Left * 2;
-				treeWidth = rulesContainer.SplitterDistance - offset;
-				featurePropertyTree.Width = treeWidth;
+				featurePropertyTree.Width = rulesContainer.SplitterDistance - featurePropertyTree.Left * 2;
 			}
 
 			GC.KeepAlive(this);
@@ -1435,7 +1424,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
@@ -1478,7 +1467,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
@@ -1525,7 +1514,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
@@ -1564,7 +1553,7 @@ namespace SplitMergeRulesUI
 				{
 
 					node = (SplitMergeTreeNode)items[i];
-					if ((object)node == null)
+					if (node == null)
 						continue;
 
 					SplitMergeRulesUINodeTag ltag;
