@@ -34,11 +34,10 @@ namespace SplitMergeRulesUI
                 InitializeComponent();
 
                 //set high dpi aware font for list height
-                Font myFont = SystemFonts.MenuFont;
                 // Rows are at least 16 pixels scaled by the DPI factor and never shorter than the
                 // menu font. For example, a factor of 1.5 gives 24 pixels, and a 26-pixel font
                 // gives 26.
-                NodesListBox.ItemHeight = Math.Max((int)(HiDpi.GetDpiScalingValue() * 16.0), myFont.Height);
+                NodesListBox.ItemHeight = Math.Max((int)(HiDpi.GetDpiScalingValue() * 16.0), SystemFonts.MenuFont.Height);
 
                 ok = true;
             }
@@ -104,56 +103,56 @@ namespace SplitMergeRulesUI
             NodesListBox.Items.Add(child);
             NodesListBox.Refresh();
 
-            // These codes must match the DataType enum and the switch in setChecks. The integer
+            // The cases follow the DataType enum, like the switch in setChecks. The integer
             // and floating-point parents are shown whenever any of their subtypes is present.
             switch (propertyType)
             {
-                case 1://boolean
+                case (int)DataType.Boolean:
                     booleanToolStripMenuItem.Visible = true;
                     break;
-                case 2://byte
+                case (int)DataType.Int8:
                     byteToolStripMenuItem.Visible = true;//must exist if any numeric types exist
                     integerToolStripMenuItem.Visible = true;
                     break;
-                case 3://datetime
+                case (int)DataType.DateTime:
                     dateTimeToolStripMenuItem.Visible = true;
                     break;
-                case 4://float
+                case (int)DataType.Single:
                     singleToolStripMenuItem.Visible = true;
                     floatingpointToolStripMenuItem.Visible = true;
                     break;
-                case 5://double
+                case (int)DataType.Double:
                     doubleToolStripMenuItem.Visible = true;
                     floatingpointToolStripMenuItem.Visible = true;
                     break;
-                case 6://int16
+                case (int)DataType.Int16:
                     int16ToolStripMenuItem.Visible = true;
                     integerToolStripMenuItem.Visible = true;
                     break;
-                case 7://int32
+                case (int)DataType.Int32:
                     int32ToolStripMenuItem.Visible = true;
                     integerToolStripMenuItem.Visible = true;
                     break;
-                case 8://int64
+                case (int)DataType.Int64:
                     int64ToolStripMenuItem.Visible = true;
                     integerToolStripMenuItem.Visible = true;
                     break;
-                case 9://string
+                case (int)DataType.String:
                     stringToolStripMenuItem.Visible = true;
                     break;
-                case 10://blob
+                case (int)DataType.BLOB:
                     bLOBToolStripMenuItem.Visible = true;
                     break;
-                case 11://clob
+                case (int)DataType.CLOB:
                     cLOBToolStripMenuItem.Visible = true;
                     break;
                 // Codes 12, 13 and 15 have no menu entry, so properties of these types can only be
                 // picked by hand or by nullability.
                 case 12://unknown
                     break;
-                case 13://unknown
+                case (int)DataType.Unknown:
                     break;
-                case 14://raster
+                case (int)DataType.Raster:
                     rasterToolStripMenuItem.Visible = true;
                     break;
                 case 15://unknown
@@ -388,14 +387,14 @@ namespace SplitMergeRulesUI
                                         break;
                                     // Codes with no menu entry are ignored here, matching
                                     // AddChild.
-                                    case (short)12://unknown
+                                    case 12://unknown
                                         break;
                                     case (short)DataType.Unknown://unknown
                                         break;
-                                    case (short)0x000e://raster
+                                    case (short)DataType.Raster:
                                         rasterToolStripMenuItem.Checked = false;//non-selected is raster
                                         break;
-                                    case (short)15://unknown
+                                    case 15://unknown
                                         break;
                                 }
                             }
@@ -839,24 +838,18 @@ namespace SplitMergeRulesUI
         {
             // OwnerDrawVariable makes the list box call this once per item to size it. Only the
             // width is set, so the height keeps the value given by ItemHeight.
-            Graphics gra = e.Graphics;
-            ListBox.ObjectCollection items = NodesListBox.Items;
-            int index = e.Index;
-            SplitMergeTreeNode item = (SplitMergeTreeNode)items[index];
+            SplitMergeTreeNode item = (SplitMergeTreeNode)NodesListBox.Items[e.Index];
             if (item == null)
             { return; }
 
 
             //use MenuFont for a more realistic estimate
-            Font font = SystemFonts.MenuFont;
             // The width is measured with the menu font, not the label's own font.
-            string s = item.NameLabel.Text;
-            SizeF sizeF = gra.MeasureString(s, font);
+            SizeF sizeF = e.Graphics.MeasureString(item.NameLabel.Text, SystemFonts.MenuFont);
             // The label's left offset plus the list box's left offset is added so horizontal space
             // covers the indent as well as the text. For example, 40 pixels of text at label
             // offset 10 and list offset 23 gives 73.
-            int offset = (item.NameLabel.Left + NodesListBox.Left);
-            e.ItemWidth = (int)(sizeF.Width) + offset;
+            e.ItemWidth = (int)sizeF.Width + item.NameLabel.Left + NodesListBox.Left;
         }
 
 
@@ -1222,12 +1215,8 @@ namespace SplitMergeRulesUI
             TreePanel.Height = this.Height;
             TreePanel.Width = this.Width;
 
-            ListBox tempList;
-
-            tempList = NodesListBox;
-            tempList.Width = TreePanel.Width - tempList.Left;
-            tempList = NodesListBox;
-            tempList.Height = TreePanel.Height - tempList.Top;
+            NodesListBox.Width = TreePanel.Width - NodesListBox.Left;
+            NodesListBox.Height = TreePanel.Height - NodesListBox.Top;
         }
 
 
