@@ -119,7 +119,7 @@ namespace SplitMergeRulesUI.UIRes
 		{
 			string retVal;
 
-			if (null != (_pCultureInfo as object))
+			if (_pCultureInfo != null)
 			{
 				retVal = ResourceManager.GetString(name, _pCultureInfo);
 			}
